@@ -113,9 +113,8 @@ namespace Brilatra.Core.Utils
         /// <returns></returns>
         public static Path MakeCurveBasis(List<Point> points)
         {
-            // With exactly two points the helper returns null, so this call throws inside
-            // MakeBezierPath.
-            if (points.Count < 2) return null;
+            // The helper needs three points and returns null for fewer.
+            if (points.Count < 3) return null;
             return MakeBezierPath(MakeCurveBasisPoints(points));
         }
         /// <summary>

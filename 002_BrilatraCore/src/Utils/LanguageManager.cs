@@ -43,9 +43,9 @@ namespace Brilatra.Core.Utils
         {
             CultureInfo.CurrentCulture = cultureInfo;
             CultureInfo.CurrentUICulture = cultureInfo;
-            // The name "item[]" is meant to tell bindings that every indexer value has changed, so
-            // all translated text is reread.
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("item[]"));
+            // The name "Item[]" tells bindings that every indexer value has changed, so all
+            // translated text is reread.
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Item[]"));
         }
     }
 }
