@@ -1,0 +1,12 @@
+using Brilatra.Common;
+
+namespace Brilatra.Views
+{
+    public partial class FitAudiogramView : SessionView
+    {
+        public FitAudiogramView()
+        {
+            InitializeComponent();
+        }
+    }
+}
