@@ -123,6 +123,8 @@ namespace Brilatra.ViewModels
 
             string province = Customer.Province;
             string city = Customer.City;
+            Provinces = null;
+            Cities = null;
             Countries = RegionUtil.GetCountryOrDistrictList();
             SelectedCountry = Countries.FirstOrDefault(x => x.Name == Customer.Country);
             SelectedProvince = Provinces?.FirstOrDefault(x => x.Name == province);

@@ -171,7 +171,7 @@ namespace Brilatra.ViewModels
             //清除客户信息
             regionManager.Regions["FitLeftContentRegion"].RemoveAll();
             //导航home
-            regionManager.Regions["ContentRegion"].RequestNavigate("HomeView");
+            NavigateToTab(Namespaces[(int)NavigationViewEnum.Home], skipAdjacentGuard: true);
             //跳转首页
             App.LoginOut(containerProvider);
         }

@@ -16,7 +16,7 @@ namespace Brilatra.Core.Extensions
         }
 
         /// <summary>
-        /// OK/Cancel confirmation; true when the user chooses OK.
+        /// OK/Cancel confirmation in a message box; true when the user chooses OK.
         /// </summary>
         public static bool Confirm(this IDialogService dialogService, string title, string content)
         {
