@@ -5,7 +5,7 @@ using System.Windows.Controls;
 namespace Brilatra.Views
 {
     /// <summary>
-    /// Download settings, shown in a dialog window that closes once they are saved.
+    /// Download settings, shown in a dialog window that closes once they are saved or cancelled.
     /// </summary>
     public partial class DownloadSettingDialogView : UserControl
     {
@@ -19,11 +19,6 @@ namespace Brilatra.Views
             var viewModel = (DownloadSettingDialogViewModel)DataContext;
             viewModel.RequestClose += () => Window.GetWindow(this).Close();
             viewModel.Load();
-        }
-
-        private void Cancel_Click(object sender, RoutedEventArgs e)
-        {
-            Window.GetWindow(this).Close();
         }
     }
 }
