@@ -1,5 +1,6 @@
 using Brilatra.Core.Dto;
 using Brilatra.Core.Entity;
+using Brilatra.Core.Enums;
 using Brilatra.Core.Events.Events;
 using Brilatra.Core.Utils;
 using Brilatra.Modules.ModuleName.ViewModels;
@@ -85,6 +86,56 @@ namespace Brilatra.Tests
             var shownAgain = new FitDeviceV2ViewModel(eventAggregator);
             shownAgain.Load();
             Assert.Same(shownAgain.Models.Last(), shownAgain.LeftModel);
+        }
+
+        [Fact]
+        public void Home_form_shows_the_chosen_region_again_and_jumps_to_a_step()
+        {
+            RegionUtilTests.ShowJsonWhereTheCodeLooks();
+            AppSession.Language = AppConstant.Language_en_US;
+            AppSession.CustomerInfoDto = null;
+            AppSession.CountryOrDistrict = null;
+            var home = new HomeViewModel(eventAggregator);
+            home.Load();
+            home.SelectedCountry = home.Countries[0];
+            home.SelectedProvince = home.Provinces.Single(x => x.Code == "440000");
+            home.SelectedCity = home.Cities[1];
+
+            var shownAgain = new HomeViewModel(eventAggregator);
+            shownAgain.Load();
+            Assert.Equal(("China", "Guangdong", "Shenzhen"), (shownAgain.SelectedCountry.Name, shownAgain.SelectedProvince.Name, shownAgain.SelectedCity.Name));
+
+            shownAgain.SelectedCountry = shownAgain.Countries[1];
+            Assert.Null(shownAgain.Cities);
+            Assert.Equal("Bangkok", shownAgain.Provinces[0].Name);
+            Assert.Equal(("Thailand", null, null), (AppSession.CustomerInfoDto.Country, AppSession.CustomerInfoDto.Province, AppSession.CustomerInfoDto.City));
+
+            NavigationViewEnum? jumpedTo = null;
+            eventAggregator.GetEvent<HomeViewTitleChangedEvent>().Subscribe(step => jumpedTo = step);
+            shownAgain.JumpCommand.Execute("Device");
+            Assert.Equal(NavigationViewEnum.Device, jumpedTo);
+        }
+
+        [Fact]
+        public void Fitting_view_reads_the_chosen_curves_only_when_asked_to()
+        {
+            AppSession.VentEffectFixeCacheList = null;
+            var models = new FitDeviceV2ViewModel(eventAggregator).Models;
+            AppSession.RightHAModel = models[1];
+            AppSession.LeftHAModel = null;
+            AppSession.FittingViewNeedReRead = true;
+            var fitting = new FittingViewModel();
+
+            fitting.Load();
+            Assert.Equal(new[] { 138, 142, 145, 144, 136 }, fitting.RightMPO.MPO.Select(x => x.value));
+            Assert.Equal(new[] { 40, 48, 55, 52, 44 }, fitting.RightFOG.FOG.Select(x => x.value));
+            Assert.Equal((null, null), (fitting.LeftMPO, fitting.LeftFOG));
+            Assert.False(AppSession.FittingViewNeedReRead);
+
+            var shown = fitting.RightMPO;
+            AppSession.RightHAModel = models[2];
+            fitting.Load();
+            Assert.Same(shown, fitting.RightMPO);
         }
     }
 }

@@ -10,7 +10,16 @@ namespace Brilatra.Tests
     {
         public RegionUtilTests()
         {
-            // The code looks in "Resources\Json", which is one folder name outside Windows.
+            ShowJsonWhereTheCodeLooks();
+            AppSession.CountryOrDistrict = RegionUtil.ReadCountryOrDistrictJsonFile("Country.json");
+            AppSession.ProvinceList = RegionUtil.ReadRegionJsonFile("China.json");
+        }
+
+        /// <summary>
+        /// The code looks in "Resources\Json", which is one folder name outside Windows.
+        /// </summary>
+        internal static void ShowJsonWhereTheCodeLooks()
+        {
             string lookedIn = Path.Combine(AppContext.BaseDirectory, "Resources\\Json");
             if (Path.DirectorySeparatorChar != '\\')
             {
@@ -20,8 +29,6 @@ namespace Brilatra.Tests
                     File.Copy(file, Path.Combine(lookedIn, Path.GetFileName(file)), true);
                 }
             }
-            AppSession.CountryOrDistrict = RegionUtil.ReadCountryOrDistrictJsonFile("Country.json");
-            AppSession.ProvinceList = RegionUtil.ReadRegionJsonFile("China.json");
         }
 
         [Theory]

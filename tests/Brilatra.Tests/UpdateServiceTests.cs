@@ -127,5 +127,13 @@ namespace Brilatra.Tests
 
             Assert.False(Directory.Exists(Path.Combine(data.Path, "Update")));
         }
+
+        [Fact]
+        public async Task Setup_without_the_downloaded_package_extracts_nothing()
+        {
+            await service.ExtracteZipAndSetupAsync("2.1.0");
+
+            Assert.Empty(Directory.GetFileSystemEntries(fileManager.GetUpdateDir()));
+        }
     }
 }

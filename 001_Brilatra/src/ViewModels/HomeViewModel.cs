@@ -74,6 +74,7 @@ namespace Brilatra.ViewModels
                     Customer.Country = value.Name;
                     Customer.Province = null;
                     Customer.City = null;
+                    Cities = null;
                     AppSession.ProvinceList = RegionUtil.ReadRegionJsonFile(value.JsonFile);
                     Provinces = RegionUtil.GetProvinceList();
                 }

@@ -123,11 +123,15 @@ namespace Brilatra.Core.Service
 
         /// <summary>
         /// Extracts the package of that version into a folder of the same name beside it and starts
-        /// the first installer (.exe or .msi) it holds.
+        /// the first installer (.exe or .msi) it holds; nothing happens while it is not downloaded.
         /// </summary>
         public async Task ExtracteZipAndSetupAsync(string version)
         {
             string zipPath = fileManager.GetUpdateZipPathByVersion(version);
+            if (!File.Exists(zipPath))
+            {
+                return;
+            }
             string setupDir = Path.Combine(fileManager.GetUpdateDir(), version);
             await Task.Run(() => ZipFile.ExtractToDirectory(zipPath, setupDir, true));
 
