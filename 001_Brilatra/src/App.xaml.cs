@@ -20,7 +20,7 @@ using System.Windows;
 namespace Brilatra
 {
     /// <summary>
-    /// Start of the program: data folder, language, database, run log, services and views, then
+    /// Start of the program: data folder, language, run log, database, services and views, then
     /// the login and the main window.
     /// </summary>
     public partial class App : Application
@@ -33,12 +33,12 @@ namespace Brilatra
             AppSession.ApplicationDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Brilatra");
             AppSession.Language = AppConstant.Language_en_US;
             LanguageManager.Instance.ChangeLange(new CultureInfo(AppSession.Language));
-            SQLiteUtil.Init();
 
             var fileManager = new FileManager();
             var logConfig = new LoggingConfiguration();
             logConfig.AddRuleForAllLevels(new FileTarget("file") { FileName = Path.Combine(fileManager.GetRunLogDir(), "${shortdate}.log") });
             LogManager.Configuration = logConfig;
+            SQLiteUtil.Init();
 
             var container = new ContainerProvider();
             var eventAggregator = new EventAggregator();

@@ -52,6 +52,14 @@ namespace Brilatra.Tests
             Assert.Equal("x", File.ReadAllText(Path.Combine(data.Path, "c", "sub", "f.txt")));
             Assert.False(Directory.Exists(source));
 
+            // A file that can't be copied or moved stops the job with an error, and its source stays.
+            Directory.CreateDirectory(Path.Combine(source, "sub"));
+            File.WriteAllText(Path.Combine(source, "sub", "f.txt"), "y");
+            Assert.ThrowsAny<IOException>(() => FileUtil.MoveFolder(source, Path.Combine(data.Path, "c")));
+            Directory.CreateDirectory(Path.Combine(data.Path, "d", "sub", "f.txt"));
+            Assert.Throws<System.UnauthorizedAccessException>(() => FileUtil.CopyFolder(source, Path.Combine(data.Path, "d")));
+            Assert.Equal("y", File.ReadAllText(Path.Combine(source, "sub", "f.txt")));
+
             FileUtil.DeleteDirectory(Path.Combine(data.Path, "c"));
             Assert.False(Directory.Exists(Path.Combine(data.Path, "c")));
         }

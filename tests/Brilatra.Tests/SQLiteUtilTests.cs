@@ -29,7 +29,8 @@ namespace Brilatra.Tests
         public void Init_copies_the_template_and_upgrades_it_once()
         {
             using var data = new TempDataFolder();
-            Environment.CurrentDirectory = AppContext.BaseDirectory;
+            // Started from another folder: the template is still found beside the program.
+            Environment.CurrentDirectory = Path.GetTempPath();
             string db = Path.Combine(data.Path, AppConstant.DBName);
 
             SQLiteUtil.Init();

@@ -27,6 +27,12 @@ namespace Brilatra.Tests
             Assert.Equal("a", list.Undo());
             Assert.Null(list.Undo());
 
+            // A step recorded after an undo drops the undone steps.
+            Assert.Equal("a", list.Redo());
+            list.Add("d");
+            Assert.Equal("d", list.Undo());
+            Assert.Equal("a", list.Undo());
+
             list.Clear();
             Assert.Null(list.Undo());
         }

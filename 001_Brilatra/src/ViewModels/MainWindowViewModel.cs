@@ -424,7 +424,7 @@ namespace Brilatra.ViewModels
             string helpFileName = "Help.pdf";
 
             //获取当前系统目录
-            string msgboxPath = Path.Combine(Environment.CurrentDirectory, helpFileName);
+            string msgboxPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, helpFileName);
 
             //判断对应帮助文档是否存在
             if (!File.Exists(msgboxPath))

@@ -131,9 +131,9 @@ namespace Brilatra.Core.Entity
             }
             set 
             {
-                // Text that is not an integer is ignored. In that case neither the birthday nor
-                // the age changes.
-                if (int.TryParse(value, out int year))
+                // Text that is not an integer, or an age that leaves no birth year after year 0, is
+                // ignored. In that case neither the birthday nor the age changes.
+                if (int.TryParse(value, out int year) && year < DateTime.Today.Year)
                 {
                     _age = value;
 
@@ -254,7 +254,7 @@ namespace Brilatra.Core.Entity
             get 
             {
                 // An explicit Avatar path wins. Otherwise a path is built under the Images folder
-                // of the current working directory.
+                // of the program's folder.
                 if (string.IsNullOrEmpty(avatar))
                 {
                     string fileName = "";
@@ -263,11 +263,11 @@ namespace Brilatra.Core.Entity
                     {
                         // With no file name stored, the path points to the default image
                         // avatar.jpg.
-                        fileName = Path.Combine(Environment.CurrentDirectory, "Images\\avatar.jpg");
+                        fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images\\avatar.jpg");
                     }
                     else
                     {
-                        fileName = Path.Combine(Environment.CurrentDirectory, "Images", avatarFileName);
+                        fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images", avatarFileName);
                     }
 
                     return fileName;

@@ -168,7 +168,14 @@ namespace Brilatra.Core.Entity
         public int Status
         {
             get { return status; }
-            set { status = value; RaisePropertyChanged(nameof(Status)); }
+            set
+            {
+                status = value;
+                RaisePropertyChanged(nameof(Status));
+                RaisePropertyChanged(nameof(StatusDesc));
+                RaisePropertyChanged(nameof(StatusColor));
+                RaisePropertyChanged(nameof(PackIconKind));
+            }
         }
 
 
@@ -182,8 +189,7 @@ namespace Brilatra.Core.Entity
         /// </summary>
         public string StatusDesc
         {
-            // This is computed on read. A change to Status raises a notification only for Status,
-            // so bound views of this property refresh only when they read it again.
+            // This is computed on read. A change to Status also raises a notification for it.
             get
             {
                 // Only the value 1 counts as finished. Every other value, including unexpected

@@ -43,7 +43,8 @@ namespace Brilatra.Core.Entity
             get
             {
                 // Built once from the current fields and then cached. Later direct writes to the
-                // fields do not update the cache; only RemoveAll clears it and forces a rebuild.
+                // fields do not update the cache; only RemoveAll and SetLevels clear it and force a
+                // rebuild.
                 if (_LevelInfos == null)
                 {
                     _LevelInfos = new LevelInfo[11];
@@ -332,7 +333,8 @@ namespace Brilatra.Core.Entity
         public void SetLevels(int[] levels)
         {
             // Values are stored as given, with no 0 to -100 mapping, unlike the int[] constructor.
-            // An array of the wrong length is ignored.
+            // An array of the wrong length is ignored. The cache is dropped, as in RemoveAll, so
+            // that LevelInfos is rebuilt from the new fields.
             if(levels.Length == 11)
             {
                 f125 = levels[0];
@@ -346,6 +348,7 @@ namespace Brilatra.Core.Entity
                 f4000 = levels[8];
                 f6000 = levels[9];
                 f8000 = levels[10];
+                _LevelInfos = null;
             }
         }
 

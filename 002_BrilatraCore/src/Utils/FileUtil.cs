@@ -61,7 +61,7 @@ namespace Brilatra.Core.Utils
                 fileDirPath = Path.Combine(fileDirPath, binFileName);
 
                 // FileMode.Create truncates an existing file of the same name.
-                FileStream fs = new FileStream(fileDirPath, FileMode.Create);
+                using FileStream fs = new FileStream(fileDirPath, FileMode.Create);
                 fs.Write(bytes, 0, bytes.Length);
                 fs.Close();
 
@@ -149,9 +149,10 @@ namespace Brilatra.Core.Utils
                     }
                     catch (IOException ex)
                     {
-                        // A failed text copy is only shown to the user. The loop goes on, and the
-                        // source text file is still deleted below.
+                        // A failed text copy is shown to the user and stops the method before any
+                        // deletion, as a failed PDF copy does, so every source file is kept.
                         MessageBox.Show(ex.Message);
+                        return;
                     }
                 }
 
@@ -284,8 +285,8 @@ namespace Brilatra.Core.Utils
                 Directory.CreateDirectory(destinationFolderPath);
             }
 
-            // The first failure stops the rest of this level, and it is only logged. A partial
-            // copy can be left behind.
+            // The first failure stops the rest of this level and is passed on to the caller. A
+            // partial copy can be left behind.
             try
             {
                 // 复制文件
@@ -318,6 +319,7 @@ namespace Brilatra.Core.Utils
             catch (Exception ex)
             {
                 Console.WriteLine("发生错误: " + ex.Message);
+                throw;
             }
         }
         /// <summary>
@@ -377,7 +379,10 @@ namespace Brilatra.Core.Utils
             }
             catch (Exception ex)
             {
+                // The first failure, such as a file of the same name in the destination, stops the
+                // move and is passed on to the caller.
                 Console.WriteLine("发生错误: " + ex.Message);
+                throw;
             }
         }
 

@@ -113,8 +113,8 @@ namespace Brilatra.Core.Utils
         /// <returns></returns>
         public static Path MakeCurveBasis(List<Point> points)
         {
-            // The helper needs three points and returns null for fewer.
-            if (points.Count < 3) return null;
+            // Two points give a straight line; fewer give null.
+            if (points.Count < 2) return null;
             return MakeBezierPath(MakeCurveBasisPoints(points));
         }
         /// <summary>
@@ -126,7 +126,8 @@ namespace Brilatra.Core.Utils
         {
             // Produces a B-spline-style curve. The curve starts and ends on the first and last
             // input points, and the inner input points are only approached, not passed through.
-            if (points.Count < 3) return null;
+            // Two points give only the last span, a straight line.
+            if (points.Count < 2) return null;
             var _out = new List<Point>() { points[0] };
             Point p5;
             for (int i = 0; i < points.Count - 2; i++)

@@ -1,6 +1,7 @@
 using Brilatra.Core.Extensions;
 using IdGen;
 using Microsoft.Data.Sqlite;
+using NLog;
 using System;
 using System.Data;
 using System.IO;
@@ -31,9 +32,9 @@ namespace Brilatra.Core.Utils
             string filePath = Path.Combine(targetPath, AppConstant.DBName);
             if (!File.Exists(filePath))
             {
-                // The template database is copied from the current working directory, which may
-                // differ from the executable folder if the program is started from elsewhere.
-                FileUtil.CopyToFile(Path.Combine(Environment.CurrentDirectory, AppConstant.DBName), targetPath);
+                // The template database is copied from the program's folder, wherever the program
+                // is started from.
+                FileUtil.CopyToFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, AppConstant.DBName), targetPath);
             }
 
             //检查系统表数据（数据优化/表结构更新）
@@ -48,8 +49,7 @@ namespace Brilatra.Core.Utils
             string fileName = Path.Combine(AppSession.ApplicationDataPath, AppConstant.DBName);
             string connString = @"Data Source=" + fileName;
 
-            // Any failure stops the remaining upgrade steps silently; later steps do not run once
-            // an earlier one throws.
+            // Any failure stops the remaining upgrade steps and is written to the run log.
             try
             {
                 using (var conn = new SqliteConnection(connString))
@@ -73,8 +73,9 @@ namespace Brilatra.Core.Utils
 
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                LogManager.GetCurrentClassLogger().Error(ex.Message + ex.StackTrace);
             }
         }
 

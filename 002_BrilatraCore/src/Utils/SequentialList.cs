@@ -16,10 +16,14 @@ namespace Brilatra.Core.Utils
 
         public void Add(T item)
         {
+            // Steps undone past the cursor are dropped, so they can be neither undone nor redone.
+            if (cursorIndex + 1 < Count)
+            {
+                list.RemoveRange(cursorIndex + 1, Count - cursorIndex - 1);
+            }
             list.Add(item);
             
-            // Each Add moves the cursor to the newest item, so anything that had been undone past
-            // this point can no longer be redone in order.
+            // Each Add moves the cursor to the newest item.
             cursorIndex = Count - 1;
         }
 
