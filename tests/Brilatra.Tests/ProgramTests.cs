@@ -6,7 +6,6 @@ using Brilatra.Core.Utils;
 using Brilatra.Modules.ModuleName.ViewModels;
 using Brilatra.ViewModels;
 using Prism.Events;
-using System;
 using System.Linq;
 using Xunit;
 
@@ -26,7 +25,6 @@ namespace Brilatra.Tests
         public void Login_checks_the_account_against_the_User_table()
         {
             using var data = new TempDataFolder();
-            Environment.CurrentDirectory = AppContext.BaseDirectory;
             SQLiteUtil.Init();
             AppSession.UserInfo = null;
             var login = new LoginViewModel { Account = "mdzh", Password = "12345" };
