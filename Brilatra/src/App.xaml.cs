@@ -32,7 +32,7 @@ namespace Brilatra
 
             AppSession.ApplicationDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Brilatra");
             AppSession.Language = AppConstant.Language_en_US;
-            LanguageManager.Instance.ChangeLange(new CultureInfo(AppSession.Language));
+            LanguageManager.Instance.ChangeLanguage(new CultureInfo(AppSession.Language));
 
             var fileManager = new FileManager();
             var logConfig = new LoggingConfiguration();

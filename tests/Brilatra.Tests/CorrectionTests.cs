@@ -97,19 +97,19 @@ namespace Brilatra.Tests
             AppSession.LeftHAModel = new HAModel { MPO = Curve(500, 100), FOG = Curve(500, 30) };
             var adjustment = new AdjustableMPO { MPO = Curve(500, 3, 1000, -10) };
 
-            var right = HAMPOUtil.GetHAMOP("Right", adjustment);
+            var right = HAMPOUtil.GetHAMPO("Right", adjustment);
             Assert.Equal(new[] { 143, 140, 145 }, right.MPO.Select(x => x.value));
             Assert.Equal(120, AppSession.RightHAModel.MPO[0].value);
 
-            Assert.Equal(new[] { 120 }, HAMPOUtil.GetHAMOP("left", null).MPO.Select(x => x.value));
+            Assert.Equal(new[] { 120 }, HAMPOUtil.GetHAMPO("left", null).MPO.Select(x => x.value));
             Assert.Equal(40, HAMPOUtil.GetHAFOG("right").FOG[0].value);
             Assert.Equal(30, HAMPOUtil.GetHAFOG("other").FOG[0].value);
 
             AppSession.RightAccessoryOptions = new DiagnosisAccessoryOptionsDto { AidType = "100", VentType = "opened" };
-            Assert.Equal(134, HAMPOUtil.GetHAMOP("right", null).MPO[0].value);
+            Assert.Equal(134, HAMPOUtil.GetHAMPO("right", null).MPO[0].value);
 
             AppSession.RightHAModel = null;
-            Assert.Null(HAMPOUtil.GetHAMOP("right", adjustment));
+            Assert.Null(HAMPOUtil.GetHAMPO("right", adjustment));
             Assert.Null(HAMPOUtil.GetHAFOG("right"));
         }
     }

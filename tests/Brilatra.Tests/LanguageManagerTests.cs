@@ -17,7 +17,7 @@ namespace Brilatra.Tests
         }
 
         [Fact]
-        public void ChangeLange_sets_the_culture_and_tells_bindings_to_reread_every_text()
+        public void ChangeLanguage_sets_the_culture_and_tells_bindings_to_reread_every_text()
         {
             var before = CultureInfo.CurrentUICulture;
             string raised = null;
@@ -25,7 +25,7 @@ namespace Brilatra.Tests
             LanguageManager.Instance.PropertyChanged += handler;
             try
             {
-                LanguageManager.Instance.ChangeLange(new CultureInfo("th-TH"));
+                LanguageManager.Instance.ChangeLanguage(new CultureInfo("th-TH"));
 
                 Assert.Equal("th-TH", CultureInfo.CurrentUICulture.Name);
                 Assert.Equal("Item[]", raised);
@@ -33,7 +33,7 @@ namespace Brilatra.Tests
             finally
             {
                 LanguageManager.Instance.PropertyChanged -= handler;
-                LanguageManager.Instance.ChangeLange(before);
+                LanguageManager.Instance.ChangeLanguage(before);
             }
         }
     }

@@ -133,15 +133,15 @@ namespace Brilatra.Core.Entity
             {
                 // Text that is not an integer, or an age that leaves no birth year after year 0, is
                 // ignored. In that case neither the birthday nor the age changes.
-                if (int.TryParse(value, out int year) && year < DateTime.Today.Year)
+                if (int.TryParse(value, out int age) && age < DateTime.Today.Year)
                 {
                     _age = value;
 
-                    var fkeyValue = DateTime.Today.Year - year;
+                    var birthYear = DateTime.Today.Year - age;
 
                     // The birthday is set to mid-year of the derived year. For example, an age of
                     // "30" entered in 2024 stores 1994-06-15, and the getter then recomputes 30.
-                    Birthday = new DateTime(fkeyValue, 6, 15);
+                    Birthday = new DateTime(birthYear, 6, 15);
                     RaisePropertyChanged(nameof(Age));
                 }
             }

@@ -17,7 +17,7 @@ namespace Brilatra.Core.Utils
         /// <param name="dutSide">right or left </param>
         /// <param name="adjustableMPO">增大或减少的数值</param>
         /// <returns></returns>
-        public static HAMPO GetHAMOP(string dutSide,AdjustableMPO adjustableMPO)
+        public static HAMPO GetHAMPO(string dutSide,AdjustableMPO adjustableMPO)
         {
             HAMPO hAMPO = null;
             // The vent correction is passed into the model when the output limit data is built.

@@ -39,7 +39,7 @@ namespace Brilatra.Core.Utils
             _resourceManager = new("Brilatra.Core.Resources.Lang", typeof(LanguageManager).Assembly);
         }
 
-        public void ChangeLange(CultureInfo cultureInfo)
+        public void ChangeLanguage(CultureInfo cultureInfo)
         {
             CultureInfo.CurrentCulture = cultureInfo;
             CultureInfo.CurrentUICulture = cultureInfo;

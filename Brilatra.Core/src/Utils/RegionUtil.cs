@@ -227,9 +227,9 @@ namespace Brilatra.Core.Utils
         /// <summary>
         /// 根据省代码或省名称获取市列表
         /// </summary>
-        /// <param name="proviceCodeOrName"></param>
+        /// <param name="provinceCodeOrName"></param>
         /// <returns></returns>
-        public static List<ClassCode> GetCityList(string proviceCodeOrName)
+        public static List<ClassCode> GetCityList(string provinceCodeOrName)
         {
             List<ClassCode> cityList = new List<ClassCode>();
             ClassCode classCode = null;
@@ -237,7 +237,7 @@ namespace Brilatra.Core.Utils
             {
                 // Accepts a code, a Name or a Th_TH text; an English province name finds nothing
                 // and gives an empty list.
-                RegionInfo regionInfo = AppSession.ProvinceList.List.Where(x => x.Code.Equals(proviceCodeOrName) || x.Name.Equals(proviceCodeOrName) || x.Th_TH.Equals(proviceCodeOrName)).FirstOrDefault();
+                RegionInfo regionInfo = AppSession.ProvinceList.List.Where(x => x.Code.Equals(provinceCodeOrName) || x.Name.Equals(provinceCodeOrName) || x.Th_TH.Equals(provinceCodeOrName)).FirstOrDefault();
                 // Unknown province: an empty list, not null.
                 if (regionInfo == null) return cityList;
                 if (AppSession.Language.Equals(AppConstant.Language_zh_CN))

@@ -104,7 +104,7 @@ namespace Brilatra.Core.Utils
             list.Clear();
         }
 
-        public int CorsorIndex
+        public int CursorIndex
         {
             get { return cursorIndex; }
         }

@@ -46,9 +46,9 @@ namespace Brilatra.ViewModels
                 return;
             }
 
-            RightMPO = HAMPOUtil.GetHAMOP("right", null);
+            RightMPO = HAMPOUtil.GetHAMPO("right", null);
             RightFOG = HAMPOUtil.GetHAFOG("right");
-            LeftMPO = HAMPOUtil.GetHAMOP("left", null);
+            LeftMPO = HAMPOUtil.GetHAMPO("left", null);
             LeftFOG = HAMPOUtil.GetHAFOG("left");
             AppSession.FittingViewNeedReRead = false;
         }

@@ -424,10 +424,10 @@ namespace Brilatra.ViewModels
             string helpFileName = "Help.pdf";
 
             //获取当前系统目录
-            string msgboxPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, helpFileName);
+            string helpFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, helpFileName);
 
             //判断对应帮助文档是否存在
-            if (!File.Exists(msgboxPath))
+            if (!File.Exists(helpFilePath))
             {
                 eventAggregator.PublishMessage(LanguageManager.Instance["Common_HelpFile_NotFound"], "Main");
                 return;
@@ -439,7 +439,7 @@ namespace Brilatra.ViewModels
                 //开始前的一些信息
                 StartInfo =
                         {
-                            FileName = msgboxPath,//打开指定的帮助文件
+                            FileName = helpFilePath,//打开指定的帮助文件
                             Verb = "Open",
                             CreateNoWindow = true,
                             UseShellExecute = true
