@@ -45,12 +45,11 @@ namespace Brilatra.Core.Models
         /// </summary>
         public object Clone()
         {
-            var customerInfoDto = new ProgramListBoxItemModel
+            return new ProgramListBoxItemModel
             {
                 No = No,
                 ProgramType = ProgramType
             };
-            return customerInfoDto;
         }
     }
 }

@@ -92,15 +92,14 @@ namespace Brilatra.Core.Utils
             string fileExtention = Path.GetExtension(sourceName);
             string newFileName = Path.Combine(folderPath, fileName);
 
-            var fileNameWithoutExtension = fileName;
+            var copiedFileName = fileName;
 
             //检测是否需要更改文件名称
             if (!string.IsNullOrWhiteSpace(newFileNameWithoutExtension))
             {
-                // The new name keeps the source extension. The variable holds the full file name,
-                // not a name without extension.
-                fileNameWithoutExtension = newFileNameWithoutExtension + fileExtention;
-                newFileName = Path.Combine(folderPath, fileNameWithoutExtension);
+                // The new name keeps the source extension.
+                copiedFileName = newFileNameWithoutExtension + fileExtention;
+                newFileName = Path.Combine(folderPath, copiedFileName);
             }
 
             FileInfo oldFile = new(sourceName);
@@ -112,7 +111,7 @@ namespace Brilatra.Core.Utils
                 oldFile.CopyTo(newFileName, true);
             }
 
-            return fileNameWithoutExtension;
+            return copiedFileName;
         }
 
         /// <summary>
@@ -174,17 +173,17 @@ namespace Brilatra.Core.Utils
 
                 // Sources are deleted only after all copies are done. Removing them inside the
                 // copy loops would lose files whenever a later copy fails.
-                foreach (string img in txtAry)
+                foreach (string txt in txtAry)
                 {
-                    File.Delete(img);
+                    File.Delete(txt);
                 }
                 foreach (string img in imgAry)
                 {
                     File.Delete(img);
                 }
-                foreach (string img in pdfAry)
+                foreach (string pdf in pdfAry)
                 {
-                    File.Delete(img);
+                    File.Delete(pdf);
                 }
             }
             catch (DirectoryNotFoundException ex)

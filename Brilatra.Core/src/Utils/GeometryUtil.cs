@@ -52,7 +52,6 @@ namespace Brilatra.Core.Utils
                 var p1 = points[i];
                 var p2 = points[Math.Min(i + 1, points.Count - 1)];
                 var p3 = points[Math.Min(i + 2, points.Count - 1)];
-                var d1 = p2;
                 var dx = p2.X - p0.X;
                 var dy = p2.Y - p0.Y;
                 var bp1 = new Point(p1.X + d * dx, p1.Y + d * dy);
@@ -61,7 +60,7 @@ namespace Brilatra.Core.Utils
                 var bp2 = new Point(p2.X - d * dx, p2.Y - d * dy);
                 newPoints.Add(bp1);
                 newPoints.Add(bp2);
-                newPoints.Add(d1);
+                newPoints.Add(p2);
             }
 
             return newPoints;
@@ -69,9 +68,9 @@ namespace Brilatra.Core.Utils
 
         private static Path MakeBezierPath(List<Point> points)
         {
-            var pathFigure = new Path();
+            var path = new Path();
             var pathGeometry = new PathGeometry();
-            pathFigure.Data = pathGeometry;
+            path.Data = pathGeometry;
             var figure = new PathFigure();
             pathGeometry.Figures.Add(figure);
             figure.StartPoint = points[0];
@@ -85,7 +84,7 @@ namespace Brilatra.Core.Utils
             var bezierSeg = new PolyBezierSegment();
             bezierSeg.Points = pc;
             segments.Add(bezierSeg);
-            return pathFigure;
+            return path;
         }
 
         /// <summary>
@@ -171,11 +170,9 @@ namespace Brilatra.Core.Utils
                 (p11.Y + 2 * p21.Y) / 3
             );
 
-            var v3 = points[points.Count - 1];
-
             _out.Add(q3);
             _out.Add(q4);
-            _out.Add(v3);
+            _out.Add(p21);
             return _out;
         }
 
