@@ -52,7 +52,7 @@ namespace Brilatra.Tests
             Assert.Equal("x", File.ReadAllText(Path.Combine(data.Path, "c", "sub", "f.txt")));
             Assert.False(Directory.Exists(source));
 
-            // A file that can't be copied or moved stops the copy or move with an error, and its source stays.
+            // A file that can't be copied or moved ends the call with an error, and its source stays.
             Directory.CreateDirectory(Path.Combine(source, "sub"));
             File.WriteAllText(Path.Combine(source, "sub", "f.txt"), "y");
             Assert.ThrowsAny<IOException>(() => FileUtil.MoveFolder(source, Path.Combine(data.Path, "c")));
